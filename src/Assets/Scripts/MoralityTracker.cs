@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MoralityTracker : MonoBehaviour
+{
+	public int playerScore;
+	public GameObject timerGUI;
+	public float timeLimit =  120; //time in seconds
+
+	void Start ()
+	{
+		timerGUI = GameObject.Find ("Timer");
+		playerScore = 0;
+	}
+
+	void Update ()
+	{
+		timeLimit -= Time.deltaTime;
+
+		if(timeLimit > 0)
+		{
+			GameObject timerUI = GameObject.Find ("Timer");
+			Text timerTxt = timerUI.GetComponent<Text>();
+			string timer = timeLimit.ToString("F0");
+			timerTxt.text = timer;
+		}
+
+		if(timeLimit <= 0)
+		{
+			Application.LoadLevel(0);
+
+		}
+	
+	}
+}
