@@ -66,9 +66,9 @@ public class GameTests
 	[Fact]
 	public void CountdownReturnsToTheMenuAtZero()
 	{
-		Assert.Contains("timer=119", Game("run 49"));
-		Assert.StartsWith("level 1", Do("press Pause", "run 5900"));
-		Assert.StartsWith("level 0", Do("run 100"));
+		Assert.Contains("timer=119", Game("mouse 15 0", "run 49", "press Pause", "run 30"));
+		Assert.StartsWith("level 1", Do("press Pause", "run 5800"));
+		Assert.StartsWith("level 0", Do("run 150"));
 	}
 
 	[Fact]

@@ -15,7 +15,8 @@ public class MoralityTracker : MonoBehaviour
 
 	void Update ()
 	{
-		timeLimit -= Time.deltaTime;
+		if(gameObject.GetComponentInChildren<CharacterMotor>().gameInPlay)
+			timeLimit -= Time.deltaTime;
 
 		if(timeLimit > 0)
 		{
