@@ -22,8 +22,7 @@ public class MoralityTracker : MonoBehaviour
 		{
 			GameObject timerUI = GameObject.Find ("Timer");
 			Text timerTxt = timerUI.GetComponent<Text>();
-			string timer = timeLimit.ToString("F0");
-			timerTxt.text = timer;
+			timerTxt.text = timeLimit.ToString("F0");
 		}
 
 		if(timeLimit <= 0)
